@@ -223,7 +223,7 @@ namespace C__ToPseudoCode
                 if (lineas[iEtiqueta].StartsWith("//")) continue;
                 // ContainsAny with "Si" also matches "SiNo" and any text that contains "Si", so
                 // the '{' on the next line is removed for all of them.
-                if (lineas[iEtiqueta].ContainsAny(new string[] { "Algoritmo nombre", "Mientras", "Si" }))
+                if (lineas[iEtiqueta].ContainsAny(new string[] { "Algoritmo ", "Mientras", "Si" }))
                 {
                     // lineas[iEtiqueta + 1] throws when a matching line is the last one.
                     if (lineas[iEtiqueta + 1].Contains("{"))
@@ -234,10 +234,9 @@ namespace C__ToPseudoCode
             {
                 if (lineas[i].Trim() == string.Empty) continue;
                 if (lineas[i].StartsWith("//")) continue;
-                // The prefix "Algoritmo nombre" matches only when the chosen algorithm name begins
-                // with "nombre"; Convertido writes "Algoritmo " followed by the user's name. The
-                // fallback pass at the end uses the same prefix.
-                if (lineas[i].StartsWith("Algoritmo nombre"))
+                // Convertido writes "Algoritmo " followed by the user's name. The fallback pass at
+                // the end uses the same prefix.
+                if (lineas[i].StartsWith("Algoritmo "))
                 {
                     int _repeticiones = 0;
                     for (int iFinAlgoritmo = i + 1; iFinAlgoritmo < lineas.Length; iFinAlgoritmo++)
@@ -532,7 +531,7 @@ namespace C__ToPseudoCode
             {
                 for (int i = 0; i < lineas.Length; i++)
                 {
-                    if (lineas[i].StartsWith("Algoritmo nombre"))
+                    if (lineas[i].StartsWith("Algoritmo "))
                     {
                         for (int iFinAlgoritmo = i + 1; iFinAlgoritmo < lineas.Length; iFinAlgoritmo++)
                         {
@@ -600,7 +599,7 @@ namespace C__ToPseudoCode
             // Each closer is inserted at the same index, so they come out in the order opposite to
             // how they were found. The trailing empty item from the split is inserted as well, as
             // a blank line.
-            foreach (string s in endExceptions.Split("\r\n"))
+            foreach (string s in endExceptions.Split(Environment.NewLine))
             {
                 aux.Insert(_j, s);
             }
@@ -720,8 +719,10 @@ namespace C__ToPseudoCode
                     string paso = lineas[i + 2].Replace(")", string.Empty);
                     // Only the direction is kept for "+1"/"-1"; any other step, such as "i++" or
                     // "i+=2", falls back to 1, or to -1 for a step with '-' that is not numeric.
-                    if (paso.Contains("+1") || paso.Contains("-1"))
+                    if (paso.Contains("+1"))
                         paso = "1";
+                    else if (paso.Contains("-1"))
+                        paso = "-1";
                     else if (paso.Contains("+"))
                     {
                         paso = paso.Replace("+", string.Empty);
@@ -744,10 +745,7 @@ namespace C__ToPseudoCode
                             if (clean.Contains(comparacion))
                             {
                                 clean=clean.Replace(" ", string.Empty);
-                                // Substring is given clean.Length - 1 as its length, which goes
-                                // past the end whenever the comparison operator is not at index 0,
-                                // so this line throws in that case.
-                                string[] arr = clean.Substring(clean.IndexOf(comparacion), clean.Length - 1).Trim().Split(comparacion);
+                                string[] arr = clean.Substring(clean.IndexOf(comparacion)).Trim().Split(comparacion);
                                 clean = string.Empty;
                                 foreach (string j in arr)
                                     clean += j;
@@ -767,7 +765,7 @@ namespace C__ToPseudoCode
             string replace = System.Text.RegularExpressions.Regex.Replace(code, "else", "SiNo ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Replace("\"","'").Remove(",").Remove("&").Remove("'").Remove("{").Remove("}").Trim();
             // The leading newline is what the Llaves checks for "\r\nSiNo" and the Replace("\r\n")
             // calls are built around.
-            return Environment.NewLine + replace;
+            return "\r\n" + replace;
         }
         public static string DoFormat(string code)
         {
@@ -811,7 +809,7 @@ namespace C__ToPseudoCode
             // Milliseconds are turned into whole seconds by truncation: 1500 gives 1.5, written as
             // 1; anything under 1000 gives 0.
             double d = limite / 1000d;
-            replace = replace += "Esperar "+(int)d+" segundos";
+            replace = "Esperar "+(int)d+" segundos";
             return replace;
         }
         public static string WhileFormats(string code, bool HastaQue = false)
@@ -858,7 +856,7 @@ namespace C__ToPseudoCode
                 // The '+' replacement closes the Azar call before an offset: "rand()%10+1" becomes
                 // "Azar(10)+1"; with no '+', the ')' is added below.
                 aux = System.Text.RegularExpressions.Regex.Replace(aux,"rand","Azar",System.Text.RegularExpressions.RegexOptions.IgnoreCase).Replace(";", string.Empty).Replace("\"", "'").Replace(",", string.Empty).Replace("'", string.Empty).Replace("rand", string.Empty).Replace("%", string.Empty).Replace("(", string.Empty).Replace(")", string.Empty).Replace("Azar", "Azar(").Replace("+", ")+").Replace(" ",string.Empty).Trim();
-                if (!aux.EndsWith(")"))
+                if (!aux.Contains(")"))
                 {
                     aux += ")";
                 }
