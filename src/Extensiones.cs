@@ -82,7 +82,7 @@ namespace Extensiones
         }
         public static string RemoveBlankLines(this string texto)
         {
-            return string.Join(Environment.NewLine, texto.Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.Trim() != string.Empty));
+            return string.Join(Environment.NewLine, texto.Split('\n').Where(l => l.Trim() != string.Empty));
         }
         public static bool IsNumeric(this string texto)
         {
