@@ -136,6 +136,9 @@ namespace C__ToPseudoCode
                     {
                         arr[i] = FormatArrays(arr[i]);
                     }
+                    // A declaration with a value keeps its assignment, from the variable's name on.
+                    else if (arr[i].Contains("="))
+                        arr[i] = arr[i].Substring(arr[i].Substring(0, arr[i].IndexOf("=")).Trim().LastIndexOf(' ') + 1);
                     else
                         arr[i] = string.Empty;
                     continue;
@@ -160,7 +163,7 @@ namespace C__ToPseudoCode
                     arr[i] = ELSEFormats(arr[i]);
                     continue;
                 }
-                else if (arr[i].ToUpper().ContainsExactMatch("WHILE") && arr[i - 1].Contains("}"))
+                else if (arr[i].ToUpper().ContainsExactMatch("WHILE") && arr[i - 1].Contains("}") && arr[i].EndsWith(";"))
                 {
                     arr[i - 1] = arr[i - 1].ReplaceLast("}", string.Empty);
                     arr[i] = WhileFormats(arr[i], true);
@@ -360,6 +363,7 @@ namespace C__ToPseudoCode
                             if (i2 <= 1 && lineas[iFinSi - 1].Trim() == string.Empty)
                             {
                                 lineas = lineas.Insert("FinSi", iFinSi);
+                                break;
                             }
                         }
 
@@ -626,6 +630,8 @@ namespace C__ToPseudoCode
             code = string.Empty;
             for (int i = 0; i < arr.Length; i++)
             {
+                // A comment that closes on its own line is cut out here; only the others span lines.
+                arr[i] = System.Text.RegularExpressions.Regex.Replace(arr[i], @"/\*.*?\*/", string.Empty);
                 if (arr[i].Contains("/*"))
                 {
                     arr[i] = string.Empty;
@@ -647,7 +653,7 @@ namespace C__ToPseudoCode
         {
             // Some specifiers hold a trailing space, and a bare "%" comes last so it only removes
             // what is left over; formats that are not in the list lose just their '%'.
-            string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s ", "%p", "%n", "%" };
+            string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
             return System.Text.RegularExpressions.Regex.Replace(code, "printf", "Escribir ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Remove("'").Replace("\"","'").Trim().RepalceAll(string.Empty,false,tiposDeDatos);
         }
         /// <summary>
@@ -668,7 +674,7 @@ namespace C__ToPseudoCode
                 lineas[i] = lineas[i].Trim() + lineas[j].Trim();
                 lineas[j] = string.Empty;
             }
-            string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s ", "%p", "%n", "%" };
+            string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
             string newLine = System.Text.RegularExpressions.Regex.Replace(lineas[i], "printf", "Escribir ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).ReplaceLast(";",string.Empty).Remove("(").Remove(")").Replace("\\n",string.Empty).Remove("'").Replace("\"","'").Trim();
             newLine = newLine.RepalceAll(string.Empty, false, tiposDeDatos);
             lineas[i] = newLine;
@@ -676,7 +682,7 @@ namespace C__ToPseudoCode
         public static string ScanfFormats(string code)
         {
             string farmated = System.Text.RegularExpressions.Regex.Replace(code, "scanf", "Leer ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Replace("\"","'").Remove(",").Remove("&").Remove("'").Remove(" ").Trim();
-            string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s ", "%p", "%n", "%" };
+            string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
             int i = 0;
             // i moves on only when a specifier is no longer present, so every occurrence of each
             // one is replaced before going to the next.
@@ -695,7 +701,7 @@ namespace C__ToPseudoCode
         }
         public static string IFFormats(string code)
         {
-            string replace = System.Text.RegularExpressions.Regex.Replace(code, "if", "Si ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Replace("\\n",string.Empty).Replace("\"","'").Remove(",").Replace("&&"," y ").Remove("'").Remove("{").Remove("}").RepalceAll("Minusculas", false, "tolower").Trim();
+            string replace = System.Text.RegularExpressions.Regex.Replace(code, @"\bif\b", "Si ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Replace("\\n",string.Empty).Replace("\"","'").Remove(",").Replace("&&"," y ").Remove("'").Remove("{").Remove("}").RepalceAll("Minusculas", false, "tolower").Trim();
             if(replace.ToUpper().StartsWith("ELSE"))
             {
                 replace = replace.RepalceAll("SiNo",false, "else");
@@ -806,10 +812,9 @@ namespace C__ToPseudoCode
             float limite = 10;
             float.TryParse(replace.Remove("Esperar"), out limite);
             replace = replace.Replace("Esperar", string.Empty);
-            // Milliseconds are turned into whole seconds by truncation: 1500 gives 1.5, written as
-            // 1; anything under 1000 gives 0.
+            // Milliseconds are turned into seconds: 1500 gives 1.5, written with a point.
             double d = limite / 1000d;
-            replace = "Esperar "+(int)d+" segundos";
+            replace = "Esperar "+d.ToString(System.Globalization.CultureInfo.InvariantCulture)+" segundos";
             return replace;
         }
         public static string WhileFormats(string code, bool HastaQue = false)
@@ -817,9 +822,9 @@ namespace C__ToPseudoCode
             string final = string.Empty;
             if (HastaQue)
             {
-                // The parentheses are kept for the do-while condition, unlike the plain Mientras
-                // case.
-                final = System.Text.RegularExpressions.Regex.Replace(code, "while", "Hasta Que ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Replace("\"","'").Remove(",").Remove("'").Trim();
+                // Hasta Que ends the loop where while goes on, so the condition is negated with
+                // "no"; its parentheses are kept for that, unlike the plain Mientras case.
+                final = System.Text.RegularExpressions.Regex.Replace(code, "while", "Hasta Que no ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Replace("\"","'").Remove(",").Remove("'").Trim();
                 return final;
             }
             final = System.Text.RegularExpressions.Regex.Replace(code, "while", "Mientras ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\"","'").Remove(",").Remove("'").Trim();

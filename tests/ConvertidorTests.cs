@@ -18,8 +18,8 @@ public class ConvertidorTests
     [Fact]
     public void ConvierteUnProgramaConElNombreElegido()
     {
-        string original = EnMain("int a;\nprintf(\"Dame un numero\\n\");\nscanf(\"%d\",&a);\nif (a > 1)\n{\n    printf(\"si\");\n}\nelse\n{\n    printf(\"no\");\n}");
-        Assert.Equal(Lineas("Algoritmo Suma", "Escribir 'Dame un numero'", "Leer a", "Si  (a > 1)", "Escribir 'si'", "SiNo", "Escribir 'no'", "FinSi", "FinAlgoritmo"),
+        string original = EnMain("int dif;\nprintf(\"Dame un numero\\n\");\nscanf(\"%d\",&dif);\nif (dif > 1)\n{\n    printf(\"si\");\n}\nelse\n{\n    printf(\"no\");\n}");
+        Assert.Equal(Lineas("Algoritmo Suma", "Escribir 'Dame un numero'", "Leer dif", "Si  (dif > 1)", "Escribir 'si'", "SiNo", "Escribir 'no'", "FinSi", "FinAlgoritmo"),
             Convertidor.Convertido(original, "Suma"));
     }
 
@@ -36,13 +36,13 @@ public class ConvertidorTests
     [Fact]
     public void Ciclos()
     {
-        string original = EnMain("int x, cont, j;\nwhile (x < 5)\n{\nx++;\n}\nfor(cont=0;cont<10;cont++)\n{\nprintf(\"%d\",cont);\n}\n"
-            + "for(j=10;j>0;j--)\n{\nprintf(\"%d\",j);\n}\nfor(i=1;i<=n;i++)\n{\nx--;\n}\ndo\n{\nx--;\n} while (x > 0);");
-        Assert.Equal(Lineas("Algoritmo Prueba", "Mientras  x < 5", "x=x+1", "FinMientras",
-            "Para cont=0 Hasta 10 Con Paso 1", "Escribir '',cont", "FinPara",
+        string original = EnMain("int x, cont, j;\nfor(cont=0;cont<10;cont++)\n{\nprintf(\"%d\",cont);\n}\nwhile (x < 5)\n{\nx++;\n}\n"
+            + "for(j=10;j>0;j--)\n{\nprintf(\"%d\",j);\n}\nfor(i=1;i<=n;i++)\n{\nx--;\n}\ndo\n{\nx--;\nif (x == 3)\nprintf(\"tres\");\n} while (x > 0);");
+        Assert.Equal(Lineas("Algoritmo Prueba", "Para cont=0 Hasta 10 Con Paso 1", "Escribir '',cont", "FinPara",
+            "Mientras  x < 5", "x=x+1", "FinMientras",
             "Para j=10 Hasta 0 Con Paso -1", "Escribir '',j", "FinPara",
             "Para i=1 Hasta n Con Paso 1", "x=x-1", "FinPara",
-            "Hacer", "x=x-1", "Hasta Que  (x > 0)", "FinAlgoritmo"),
+            "Hacer", "x=x-1", "Si  (x == 3)", "Escribir 'tres'", "FinSi", "Hasta Que no  (x > 0)", "FinAlgoritmo"),
             Convertidor.Convertido(original, "Prueba"));
     }
 
@@ -65,8 +65,8 @@ public class ConvertidorTests
     [Fact]
     public void InstruccionesSueltas()
     {
-        string original = EnMain("system(\"cls\");\nSleep(2000);\nx = rand()%10+1;\ny = rand()%10;\nc = tolower(c);\ninteres = 5;\ngetch();\nsystem(\"pause\");");
-        Assert.Equal(Lineas("Algoritmo Prueba", "Borrar Pantalla", "Esperar 2 segundos", "x=Azar(10)+1", "y=Azar(10)", "c = Minusculas(c)", "interes = 5", "Esperar Tecla", "FinAlgoritmo"),
+        string original = EnMain("/* limpia */\nint intentos = 0;\nsystem(\"cls\");\nSleep(1500);\nx = rand()%10+1;\ny = rand()%10;\nc = tolower(c);\ninteres = 5;\ngetch();\nsystem(\"pause\");");
+        Assert.Equal(Lineas("Algoritmo Prueba", "intentos = 0", "Borrar Pantalla", "Esperar 1.5 segundos", "x=Azar(10)+1", "y=Azar(10)", "c = Minusculas(c)", "interes = 5", "Esperar Tecla", "FinAlgoritmo"),
             Convertidor.Convertido(original, "Prueba"));
     }
 }
