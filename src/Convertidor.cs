@@ -28,7 +28,7 @@ namespace C__ToPseudoCode
             {
                 // Lines are trimmed here, so later StartsWith checks in Llaves see keywords at
                 // column zero.
-                arr[i] = arr[i].Trim().RepalceAll(string.Empty, false,"\r","\n");
+                arr[i] = arr[i].Trim().ReplaceAll(string.Empty, false,"\r","\n");
                 switch (arr[i])
                 {
                     case string a when a == string.Empty:
@@ -51,9 +51,9 @@ namespace C__ToPseudoCode
                 // lines are left as they are so the text they print stays intact.
                 if (!arr[i].ToUpper().ContainsExactMatch("PRINTF") && arr[i].ToUpper().ContainsAny("SI", "HACER","REPETIR"))
                 {
-                    arr[i] = arr[i].RepalceAll("variableReservada", false, "SI");
-                    arr[i] = arr[i].RepalceAll("variableReservada2", false, "HACER");
-                    arr[i] = arr[i].RepalceAll("variableReservada3", false, "REPETIR");
+                    arr[i] = arr[i].ReplaceAll("variableReservada", false, "SI");
+                    arr[i] = arr[i].ReplaceAll("variableReservada2", false, "HACER");
+                    arr[i] = arr[i].ReplaceAll("variableReservada3", false, "REPETIR");
                 }
                 // Any line mentioning MAIN becomes the algorithm header; what was inside its
                 // parentheses is dropped.
@@ -128,7 +128,7 @@ namespace C__ToPseudoCode
                             // The '{' has to be cleared before the type names are stripped, so
                             // that the brace matching in Llaves starts counting from the
                             // SubProceso line.
-                            arr[i] = "SubProceso "+arr[i].ToUpper().Replace(";",string.Empty).RepalceAll(string.Empty,true,tiposDeDatos);
+                            arr[i] = "SubProceso "+arr[i].ToUpper().Replace(";",string.Empty).ReplaceAll(string.Empty,true,tiposDeDatos);
                             continue;
                         }
                     }
@@ -654,7 +654,7 @@ namespace C__ToPseudoCode
             // Some specifiers hold a trailing space, and a bare "%" comes last so it only removes
             // what is left over; formats that are not in the list lose just their '%'.
             string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
-            return System.Text.RegularExpressions.Regex.Replace(code, "printf", "Escribir ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Remove("'").Replace("\"","'").Trim().RepalceAll(string.Empty,false,tiposDeDatos);
+            return System.Text.RegularExpressions.Regex.Replace(code, "printf", "Escribir ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Remove("'").Replace("\"","'").Trim().ReplaceAll(string.Empty,false,tiposDeDatos);
         }
         /// <summary>
         /// This overload joins the following lines onto line i, up to and including the first line
@@ -676,7 +676,7 @@ namespace C__ToPseudoCode
             }
             string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
             string newLine = System.Text.RegularExpressions.Regex.Replace(lineas[i], "printf", "Escribir ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).ReplaceLast(";",string.Empty).Remove("(").Remove(")").Replace("\\n",string.Empty).Remove("'").Replace("\"","'").Trim();
-            newLine = newLine.RepalceAll(string.Empty, false, tiposDeDatos);
+            newLine = newLine.ReplaceAll(string.Empty, false, tiposDeDatos);
             lineas[i] = newLine;
         }
         public static string ScanfFormats(string code)
@@ -701,10 +701,10 @@ namespace C__ToPseudoCode
         }
         public static string IFFormats(string code)
         {
-            string replace = System.Text.RegularExpressions.Regex.Replace(code, @"\bif\b", "Si ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Replace("\\n",string.Empty).Replace("\"","'").Remove(",").Replace("&&"," y ").Remove("'").Remove("{").Remove("}").RepalceAll("Minusculas", false, "tolower").Trim();
+            string replace = System.Text.RegularExpressions.Regex.Replace(code, @"\bif\b", "Si ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Replace("\\n",string.Empty).Replace("\"","'").Remove(",").Replace("&&"," y ").Remove("'").Remove("{").Remove("}").ReplaceAll("Minusculas", false, "tolower").Trim();
             if(replace.ToUpper().StartsWith("ELSE"))
             {
-                replace = replace.RepalceAll("SiNo",false, "else");
+                replace = replace.ReplaceAll("SiNo",false, "else");
             }
             return replace;
         }
@@ -758,7 +758,7 @@ namespace C__ToPseudoCode
                             }
                         }
                     }
-                    lineas[i] = lineas[i].RepalceAll(string.Empty, true, new string[]{"(", ";"})+" Hasta "+clean+" Con Paso "+paso;
+                    lineas[i] = lineas[i].ReplaceAll(string.Empty, true, new string[]{"(", ";"})+" Hasta "+clean+" Con Paso "+paso;
                     lineas[i+1] = string.Empty;
                     lineas[i+2] = string.Empty;
                     if (lineas[i + 3].Contains("{"))
@@ -833,7 +833,7 @@ namespace C__ToPseudoCode
         public static string FormatArrays(string code)
         {
             string arreglo = string.Empty;
-            code=code.RepalceAll(string.Empty, false, tiposDeDatos);
+            code=code.ReplaceAll(string.Empty, false, tiposDeDatos);
             foreach (string var in code.Split(','))
             {
                 if (var.Contains("[") && var.Contains("]"))
@@ -868,7 +868,7 @@ namespace C__ToPseudoCode
                 return aux;
             }
             if (code.ToUpper().ContainsExactMatch("TOLOWER"))
-                return code.RepalceAll("Minusculas",false, "tolower");
+                return code.ReplaceAll("Minusculas",false, "tolower");
             if (code.ToUpper().StartsWith("GOTO"))
                 return string.Empty;
             if (code.ToUpper().StartsWith("TEXTBACKGROUND"))

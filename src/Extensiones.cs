@@ -51,7 +51,7 @@ namespace Extensiones
         /// Reemplaza cada aparicion de cada valor de oldValues, en orden; con matchCase en false no
         /// importan mayusculas ni minusculas.
         /// </summary>
-        public static string RepalceAll(this string texto, string newValue, bool matchCase, params string[] oldValues)
+        public static string ReplaceAll(this string texto, string newValue, bool matchCase, params string[] oldValues)
         {
             foreach (string old in oldValues)
                 texto = texto.Replace(old, newValue, matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
