@@ -452,30 +452,30 @@ namespace C__ToPseudoCode
                 if (lineas[i].StartsWith("Segun"))
                 {
                     int _repeticiones = 0;
-                    for (int iFinPara = i + 1; iFinPara < lineas.Length; iFinPara++)
+                    for (int iFinSegun = i + 1; iFinSegun < lineas.Length; iFinSegun++)
                     {
-                        if (lineas[iFinPara].Trim() == string.Empty) continue;
-                        if (lineas[iFinPara].StartsWith("//")) continue;
+                        if (lineas[iFinSegun].Trim() == string.Empty) continue;
+                        if (lineas[iFinSegun].StartsWith("//")) continue;
                         // Inside a switch, every '{' that is found is blanked rather than counted,
                         // so braces within case bodies do not change the nesting count.
-                        if (lineas[iFinPara].Contains("{"))
+                        if (lineas[iFinSegun].Contains("{"))
                         {
-                            lineas[iFinPara] = string.Empty;
+                            lineas[iFinSegun] = string.Empty;
                         }
                         else
                         {
-                            if (lineas[iFinPara].StartsWithAny(exceptions))
+                            if (lineas[iFinSegun].StartsWithAny(exceptions))
                             {
                                 _repeticiones += 1;
-                                iFinPara += 1;
+                                iFinSegun += 1;
                             }
-                            if (lineas[iFinPara].Contains("}"))
+                            if (lineas[iFinSegun].Contains("}"))
                             {
                                 if (_repeticiones > 0)
                                     _repeticiones -= 1;
                                 else
                                 {
-                                    lineas[iFinPara] = "FinSegun";
+                                    lineas[iFinSegun] = "FinSegun";
                                     break;
                                 }
                             }
