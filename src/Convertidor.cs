@@ -681,19 +681,19 @@ namespace C__ToPseudoCode
         }
         public static string ScanfFormats(string code)
         {
-            string farmated = System.Text.RegularExpressions.Regex.Replace(code, "scanf", "Leer ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Replace("\"","'").Remove(",").Remove("&").Remove("'").Remove(" ").Trim();
+            string formatted = System.Text.RegularExpressions.Regex.Replace(code, "scanf", "Leer ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Replace("\"","'").Remove(",").Remove("&").Remove("'").Remove(" ").Trim();
             string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
             int i = 0;
             // i moves on only when a specifier is no longer present, so every occurrence of each
             // one is replaced before going to the next.
             while (i < tiposDeDatos.Length)
             {
-                if (farmated.Contains(tiposDeDatos[i]))
-                    farmated = farmated.Replace(tiposDeDatos[i], " ");
+                if (formatted.Contains(tiposDeDatos[i]))
+                    formatted = formatted.Replace(tiposDeDatos[i], " ");
                 else
                     i+=1;
             }
-                return farmated;
+                return formatted;
         }
         public static string SwitchFormats(string code)
         {
