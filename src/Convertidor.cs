@@ -653,8 +653,8 @@ namespace C__ToPseudoCode
         {
             // Some specifiers hold a trailing space, and a bare "%" comes last so it only removes
             // what is left over; formats that are not in the list lose just their '%'.
-            string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
-            return System.Text.RegularExpressions.Regex.Replace(code, "printf", "Escribir ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Remove("'").Replace("\"","'").Trim().ReplaceAll(string.Empty,false,tiposDeDatos);
+            string[] especificadores = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
+            return System.Text.RegularExpressions.Regex.Replace(code, "printf", "Escribir ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Remove("'").Replace("\"","'").Trim().ReplaceAll(string.Empty,false,especificadores);
         }
         /// <summary>
         /// This overload joins the following lines onto line i, up to and including the first line
@@ -674,22 +674,22 @@ namespace C__ToPseudoCode
                 lineas[i] = lineas[i].Trim() + lineas[j].Trim();
                 lineas[j] = string.Empty;
             }
-            string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
+            string[] especificadores = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
             string newLine = System.Text.RegularExpressions.Regex.Replace(lineas[i], "printf", "Escribir ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).ReplaceLast(";",string.Empty).Remove("(").Remove(")").Replace("\\n",string.Empty).Remove("'").Replace("\"","'").Trim();
-            newLine = newLine.ReplaceAll(string.Empty, false, tiposDeDatos);
+            newLine = newLine.ReplaceAll(string.Empty, false, especificadores);
             lineas[i] = newLine;
         }
         public static string ScanfFormats(string code)
         {
             string formatted = System.Text.RegularExpressions.Regex.Replace(code, "scanf", "Leer ", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\\n",string.Empty).Replace("\"","'").Remove(",").Remove("&").Remove("'").Remove(" ").Trim();
-            string[] tiposDeDatos = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
+            string[] especificadores = { "%d", "%i", "%u ", "%o ", "%x ", "%X ", "%f", "%F ", "%e ", "%E ", "%g ", "%G", "%a ", "%A ", "%c", "%s", "%p", "%n", "%" };
             int i = 0;
             // i moves on only when a specifier is no longer present, so every occurrence of each
             // one is replaced before going to the next.
-            while (i < tiposDeDatos.Length)
+            while (i < especificadores.Length)
             {
-                if (formatted.Contains(tiposDeDatos[i]))
-                    formatted = formatted.Replace(tiposDeDatos[i], " ");
+                if (formatted.Contains(especificadores[i]))
+                    formatted = formatted.Replace(especificadores[i], " ");
                 else
                     i+=1;
             }
