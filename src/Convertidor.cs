@@ -354,13 +354,13 @@ namespace C__ToPseudoCode
                         // into "Hasta Que" gets its FinSi inserted just before that line.
                         if (lineas[iFinSi].ContainsExactMatch("Hasta Que") && _repeticiones == 0)
                         {
-                            int i2 = 0;
-                            for (int limite = i + 1; limite < iFinSi; limite++)
+                            int instrucciones = 0;
+                            for (int iInstruccion = i + 1; iInstruccion < iFinSi; iInstruccion++)
                             {
-                                if (lineas[limite].Trim() != string.Empty)
-                                    i2 += 1;
+                                if (lineas[iInstruccion].Trim() != string.Empty)
+                                    instrucciones += 1;
                             }
-                            if (i2 <= 1 && lineas[iFinSi - 1].Trim() == string.Empty)
+                            if (instrucciones <= 1 && lineas[iFinSi - 1].Trim() == string.Empty)
                             {
                                 lineas = lineas.Insert("FinSi", iFinSi);
                                 break;
