@@ -807,15 +807,12 @@ namespace C__ToPseudoCode
         {
             string replace = System.Text.RegularExpressions.Regex.Replace(code, "switch", "Segun ",System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(";").Remove("(").Remove(")").Replace("\"","'").Remove(",").Remove("&").Remove("'").Trim();
             // Spaces are removed so that the rest parses as a number. TryParse leaves 0 when
-            // parsing fails, because the initial 10 is overwritten.
+            // parsing fails.
             replace = System.Text.RegularExpressions.Regex.Replace(replace,"sleep","Esperar ",System.Text.RegularExpressions.RegexOptions.IgnoreCase).Remove(" ");
-            float limite = 10;
-            float.TryParse(replace.Remove("Esperar"), out limite);
-            replace = replace.Replace("Esperar", string.Empty);
+            float milisegundos;
+            float.TryParse(replace.Remove("Esperar"), out milisegundos);
             // Milliseconds are turned into seconds: 1500 gives 1.5, written with a point.
-            double d = limite / 1000d;
-            replace = "Esperar "+d.ToString(System.Globalization.CultureInfo.InvariantCulture)+" segundos";
-            return replace;
+            return "Esperar "+(milisegundos / 1000d).ToString(System.Globalization.CultureInfo.InvariantCulture)+" segundos";
         }
         public static string WhileFormats(string code, bool HastaQue = false)
         {
